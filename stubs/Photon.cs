@@ -65,13 +65,11 @@ public class TypedLobby
 
 public class Room
 {
-    public readonly string Name;
     public readonly byte MaxPlayers;
     public int PlayerCount { get; private set; }
 
-    internal Room(string name, byte maxPlayers)
+    internal Room(byte maxPlayers)
     {
-        Name = name;
         MaxPlayers = maxPlayers;
         PlayerCount = 1;
     }
@@ -115,7 +113,7 @@ public static class PhotonNetwork
         {
             return false;
         }
-        room = new Room(roomName ?? Guid.NewGuid().ToString(), roomOptions == null ? (byte)0 : roomOptions.MaxPlayers);
+        room = new Room(roomOptions == null ? (byte)0 : roomOptions.MaxPlayers);
         player = new PhotonPlayer(1);
         Callback(b => b.OnJoinedRoom());
         return true;

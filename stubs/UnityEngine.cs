@@ -5,6 +5,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 
 namespace UnityEngine
@@ -181,17 +182,17 @@ namespace UnityEngine
 
         public static GameObject Find(string name)
         {
-            return Host.Scene(go => go.name == name, true) as GameObject;
+            return Host.Scene(go => go.name == name).FirstOrDefault();
         }
 
         public static GameObject FindGameObjectWithTag(string tag)
         {
-            return Host.Scene(go => go.tag == tag, true) as GameObject;
+            return Host.Scene(go => go.tag == tag).FirstOrDefault();
         }
 
         public static GameObject[] FindGameObjectsWithTag(string tag)
         {
-            return (GameObject[])Host.Scene(go => go.tag == tag, false);
+            return Host.Scene(go => go.tag == tag).ToArray();
         }
     }
 
@@ -553,7 +554,7 @@ namespace UnityEngine
         {
             get
             {
-                GameObject go = Host.Scene(o => o.tag == "MainCamera" && o.GetComponent<Camera>() != null, true) as GameObject;
+                GameObject go = Host.Scene(o => o.tag == "MainCamera" && o.GetComponent<Camera>() != null).FirstOrDefault();
                 return go == null ? null : go.GetComponent<Camera>();
             }
         }
@@ -827,21 +828,10 @@ namespace UnityEngine
             }
         }
 
-        internal static object Scene(Predicate<GameObject> match, bool first)
+        // Scene objects active in the hierarchy, in the order they were made.
+        internal static IEnumerable<GameObject> Scene(Predicate<GameObject> match)
         {
-            List<GameObject> found = new List<GameObject>();
-            foreach (GameObject go in scene)
-            {
-                if (go.activeInHierarchy && match(go))
-                {
-                    if (first)
-                    {
-                        return go;
-                    }
-                    found.Add(go);
-                }
-            }
-            return first ? null : found.ToArray();
+            return scene.Where(go => go.activeInHierarchy && match(go)).ToArray();
         }
 
         public static List<MonoBehaviour> Behaviours()

@@ -19,9 +19,9 @@ public class NegozioTests : Partita
     }
 
     [Fact]
-    public void TheShopSellsEquipsAndCloses()
+    public void TheShopSellsAtTheExactPriceEquipsAndCloses()
     {
-        Negozio(230);
+        Negozio(10);
         Assert.True(game.shop.activeInHierarchy);
         Assert.False(game.menu.activeInHierarchy);
         Assert.Equal("SHOP", game.shopText.text);
@@ -30,7 +30,7 @@ public class NegozioTests : Partita
         Assert.True(shop.checkEquip[0].activeInHierarchy);
 
         shop.Compra(2);
-        Assert.Equal(220, control.monete);
+        Assert.Equal(0, control.monete);
         Assert.Equal(1, control.pallinaSeconda);
         Assert.False(shop.bottoneBuy[0].activeInHierarchy);
         Assert.True(game.compraSound.isPlaying);
@@ -41,6 +41,7 @@ public class NegozioTests : Partita
         Assert.True(shop.checkEquip[1].activeInHierarchy);
         Assert.False(shop.checkEquip[0].activeInHierarchy);
 
+        control.monete = 220;
         shop.CompraSfondi(2);
         shop.EquipaggiaSfondo(2);
         Assert.Equal(0, control.monete);

@@ -21,7 +21,7 @@ public class OnlineTests : Partita
         Assert.False(game.menu.activeInHierarchy);
         Assert.Equal("3", Connection.connection.stelle.text);
         Assert.Equal("40", Connection.connection.trofei.text);
-        Assert.True(PhotonNetwork.inRoom);
+        Assert.Equal(4, PhotonNetwork.room.MaxPlayers);
         Frames(320);
         Assert.False(game.online.activeInHierarchy);
         Assert.True(Connection.connection.canvasGameplay.activeInHierarchy);
