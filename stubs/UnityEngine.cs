@@ -593,8 +593,8 @@ namespace UnityEngine
         internal static readonly List<GameObject> scene = new List<GameObject>();
         internal static readonly Dictionary<string, GameObject> prefabs = new Dictionary<string, GameObject>();
         internal static readonly List<KeyValuePair<Object, float>> destroyQueue = new List<KeyValuePair<Object, float>>();
-        static readonly List<KeyValuePair<MonoBehaviour, IEnumerator>> coroutines = new List<KeyValuePair<MonoBehaviour, IEnumerator>>();
-        static readonly Dictionary<IEnumerator, float> resumeAt = new Dictionary<IEnumerator, float>();
+        // Each running coroutine, with its behaviour and the time it resumes at.
+        static readonly Dictionary<IEnumerator, KeyValuePair<MonoBehaviour, float>> coroutines = new Dictionary<IEnumerator, KeyValuePair<MonoBehaviour, float>>();
         static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
         internal static float time;
         static bool loading;
@@ -612,7 +612,6 @@ namespace UnityEngine
             prefabs.Clear();
             destroyQueue.Clear();
             coroutines.Clear();
-            resumeAt.Clear();
             time = 0f;
             loading = true;
             try
@@ -676,15 +675,14 @@ namespace UnityEngine
                     Call(b, Method(b.GetType(), "Update", 0));
                 }
             }
-            foreach (KeyValuePair<MonoBehaviour, IEnumerator> c in coroutines.ToArray())
+            foreach (KeyValuePair<IEnumerator, KeyValuePair<MonoBehaviour, float>> c in coroutines.ToArray())
             {
-                if (resumeAt[c.Value] <= time + 1e-5f)
+                if (c.Value.Value <= time + 1e-5f)
                 {
-                    coroutines.Remove(c);
-                    resumeAt.Remove(c.Value);
-                    if (c.Key.gameObject.activeInHierarchy)
+                    coroutines.Remove(c.Key);
+                    if (c.Value.Key.gameObject.activeInHierarchy)
                     {
-                        Step(c.Key, c.Value);
+                        Step(c.Value.Key, c.Key);
                     }
                 }
             }
@@ -701,7 +699,7 @@ namespace UnityEngine
         static void Remove(Object obj)
         {
             GameObject go = obj as GameObject;
-            if (go == null)
+            if (ReferenceEquals(go, null))
             {
                 obj.destroyed = true;
                 return;
@@ -725,8 +723,7 @@ namespace UnityEngine
             if (Try(() => routine.MoveNext()))
             {
                 WaitForSeconds wait = routine.Current as WaitForSeconds;
-                resumeAt[routine] = time + (wait == null ? 0f : wait.seconds);
-                coroutines.Add(new KeyValuePair<MonoBehaviour, IEnumerator>(owner, routine));
+                coroutines[routine] = new KeyValuePair<MonoBehaviour, float>(owner, time + (wait == null ? 0f : wait.seconds));
             }
         }
 
