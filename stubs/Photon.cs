@@ -2,6 +2,8 @@
 // succeeds, a random join finds no room, a created room is joined as player 1, network Instantiate
 // makes the prefab registered under that name, an RPC to All runs here, and leaving destroys this
 // player's network objects. A test's own call to Room.AddPlayer brings in a second player.
+// Photon.MonoBehaviour shares its name with Unity's: a script that imports both namespaces (Portale)
+// means Unity's.
 global using MonoBehaviour = UnityEngine.MonoBehaviour;
 
 using System;
