@@ -11,7 +11,7 @@ using UnityEngine.UI;
 /// </summary>
 public static class Program
 {
-    const float frame = 1f / 60f;
+    public const float frame = 1f / 60f;
 
     static Scena scena;
 
@@ -47,14 +47,6 @@ public static class Program
                 Console.WriteLine("  " + errore);
                 continue;
             }
-            if (riga == "look")
-            {
-                foreach (KeyValuePair<string, string> voce in Vista())
-                {
-                    Console.WriteLine("  " + voce.Key + ": " + voce.Value);
-                }
-                continue;
-            }
             Differenze(prima);
         }
     }
@@ -64,7 +56,15 @@ public static class Program
         switch (parole[0])
         {
             case "look":
-                return parole.Length == 1 ? null : "look takes nothing";
+                if (parole.Length != 1)
+                {
+                    return "look takes nothing";
+                }
+                foreach (KeyValuePair<string, string> voce in Vista())
+                {
+                    Console.WriteLine("  " + voce.Key + ": " + voce.Value);
+                }
+                return null;
             case "frames":
                 int n;
                 if (parole.Length != 2 || !int.TryParse(parole[1], out n))
@@ -96,7 +96,7 @@ public static class Program
         foreach (MonoBehaviour b in Host.Behaviours())
         {
             MethodInfo m = b.GetType().GetMethod(metodo, BindingFlags.Instance | BindingFlags.Public);
-            if (m == null || b.gameObject == null || (nome.Length > 1 && b.GetType().Name != nome[0]))
+            if (m == null || (nome.Length > 1 && b.GetType().Name != nome[0]))
             {
                 continue;
             }

@@ -43,7 +43,7 @@ public abstract class Partita : IDisposable
     {
         for (int i = 0; i < n; i++)
         {
-            Host.Frame(1f / 60f);
+            Host.Frame(Program.frame);
         }
     }
 
