@@ -34,6 +34,9 @@ public class CollideTriggerLevel : MonoBehaviour {
             this.gameObject.SetActive(false);
             Salvataggio.control.isLevelFinisched = true;
             Salvataggio.control.Save();
+            ManageScore.manageScore.score += 1;
+            ManageScore.manageScore.textScore.text = ManageScore.manageScore.score.ToString();
+            ManageGame.manageGame.suonoPassa.Play();
             
             // Indices 0..8. Levels 0 to 7 get a random roll in whole degrees from -90 to 89. Level
             // 8 is placed lower and is not rotated.

@@ -42,4 +42,16 @@ public class ManageBall : MonoBehaviour {
 	}
 
     
+    void OnCollisionEnter(Collision coll){
+        if(coll.gameObject.tag == "Ostacoli" && !ManageGame.manageGame.attivaimmunita){
+            Instantiate(ManageGame.manageGame.particles[0], coll.gameObject.transform.position, Quaternion.identity);
+            Destroy(this.gameObject);
+            if(this.gameObject.tag == "Pallina"){
+                ManageGame.manageGame.isDie = true;
+                ManageScore.manageScore.scoreAtGameover = ManageScore.manageScore.score;
+                ManageGame.manageGame.gameOver.SetActive(true);
+                ManageGame.manageGame.gameOverSound.Play();
+            }
+        }
+    }
 }

@@ -433,6 +433,10 @@ public class ManageBallOnline : Photon.PunBehaviour {
         // Passing this marker resets every fake ball's collider flag and gives it a new forward
         // speed of 11 or 12.
         if(coll.gameObject.tag == "PassaFakeBall"){
+            if(photonView.isMine){
+                ManageScoreOnline.manageScoreOnline.score += 1;
+                ManageScoreOnline.manageScoreOnline.textScore.text = ManageScoreOnline.manageScoreOnline.score.ToString();
+            }
             GameObject[] fakePallineInGioco = GameObject.FindGameObjectsWithTag("PivotClone");
             foreach(GameObject clonePallina in fakePallineInGioco){
                 clonePallina.gameObject.transform.GetComponent<PallinaMovementClone>().trovatoCollider = false;

@@ -221,6 +221,10 @@ public class CorsaTests : Partita
     public void TheScoreSetsSpeedAndSpinOfBallAndClonesAndTheBestScore(int score, int lingua, float velocita, int giri, string avviso)
     {
         Gioca();
+        Contatto("OnTriggerEnter", "Pallina", "Traguardo");
+        Assert.Equal(1, ManageScore.manageScore.score);
+        Assert.Equal("1", ManageScore.manageScore.textScore.text);
+        Assert.True(game.suonoPassa.isPlaying);
         control.linguaScelta = lingua;
         game.countOro = 2;
         GameObject clone = UnityEngine.Object.Instantiate(game.palline[0]);
@@ -238,6 +242,38 @@ public class CorsaTests : Partita
         Assert.Equal(avviso ?? "", ManageScore.manageScore.speed.text);
         Assert.Equal(avviso != null, game.velocity.isPlaying);
         Assert.Equal(score, control.highScore);
+    }
+
+    [Fact]
+    public void AnObstacleEndsTheRunUnlessShieldedAndACloneDiesAlone()
+    {
+        Gioca();
+        Contatto("OnTriggerEnter", "Pallina", "Traguardo");
+        GameObject ostacolo = GameObject.Find("Ostacolo");
+        GameObject clone = UnityEngine.Object.Instantiate(game.palline[0]);
+        clone.tag = "PallinaClone";
+        Program.Tocca("OnCollisionEnter", Pallina, UnityEngine.Object.Instantiate(game.powerUpeMonete[1]));
+        Program.Tocca("OnCollisionEnter", Pallina, ostacolo);
+        Assert.NotNull(Pallina);
+        Frames(241);
+
+        Program.Tocca("OnCollisionEnter", clone, ostacolo);
+        Frames(1);
+        Assert.True(clone == null);
+        Assert.False(game.isDie);
+        Assert.False(game.gameOver.activeInHierarchy);
+        GameObject pallina = Pallina;
+        Program.Tocca("OnCollisionEnter", pallina, ostacolo);
+        Frames(1);
+
+        Assert.True(pallina == null);
+        Assert.True(game.isDie);
+        Assert.Equal(1, ManageScore.manageScore.scoreAtGameover);
+        Assert.True(game.gameOver.activeInHierarchy);
+        Assert.True(game.gameOverSound.isPlaying);
+        GameObject[] esplosioni = GameObject.FindGameObjectsWithTag("Particles").Where(p => p.name == "Esplosione(Clone)").ToArray();
+        Assert.Equal(2, esplosioni.Length);
+        Assert.All(esplosioni, e => Assert.Equal(ostacolo.transform.position, e.transform.position));
     }
 
     [Fact]

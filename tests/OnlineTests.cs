@@ -86,9 +86,11 @@ public class OnlineTests : Partita
         Assert.True(nuovo == null);
         Assert.Contains(GameObject.FindGameObjectsWithTag("Livelli"), l => l.transform.position.z == z + 23);
         Assert.Contains(GameObject.FindGameObjectsWithTag("Sfondo"), s => s.transform.position.z == -2.3f + 40);
-        ManageScoreOnline.manageScoreOnline.score = 31;
+        Contatto("OnTriggerEnter", "Pallina1", "PassaFakeBall");
+        Assert.Equal(1, ManageScoreOnline.manageScoreOnline.score);
+        Assert.Equal("1", ManageScoreOnline.manageScoreOnline.textScore.text);
         Frames(1);
-        Assert.Equal(31, control.highScoreOnline);
+        Assert.Equal(1, control.highScoreOnline);
     }
 
     [Theory]
