@@ -189,6 +189,8 @@ public class Scena
         score.oro = Testo("Oro", game.gamePlay.transform);
         score.oro.gameObject.SetActive(false);
         game.gameOver = Pannello("GameOver", game.gamePlay.transform, false);
+        score.scoreGameover = Testo("ScoreGameover", game.gameOver.transform);
+        score.gameOverHighScore = Testo("GameOverHighScore", game.gameOver.transform);
         AdsContinue continua = new GameObject("AdsContinue").AddComponent<AdsContinue>();
         continua.continueAds = Bottone("Continua", game.gameOver.transform);
         visibili.Add(continua.continueAds);

@@ -49,6 +49,8 @@ public class ManageBall : MonoBehaviour {
             if(this.gameObject.tag == "Pallina"){
                 ManageGame.manageGame.isDie = true;
                 ManageScore.manageScore.scoreAtGameover = ManageScore.manageScore.score;
+                ManageScore.manageScore.scoreGameover.text = ManageScore.manageScore.scoreAtGameover.ToString();
+                ManageScore.manageScore.gameOverHighScore.text = Salvataggio.control.highScore.ToString();
                 ManageGame.manageGame.gameOver.SetActive(true);
                 ManageGame.manageGame.gameOverSound.Play();
             }

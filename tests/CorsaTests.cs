@@ -274,6 +274,15 @@ public class CorsaTests : Partita
         GameObject[] esplosioni = GameObject.FindGameObjectsWithTag("Particles").Where(p => p.name == "Esplosione(Clone)").ToArray();
         Assert.Equal(2, esplosioni.Length);
         Assert.All(esplosioni, e => Assert.Equal(ostacolo.transform.position, e.transform.position));
+        Assert.Equal("1", ManageScore.manageScore.scoreGameover.text);
+        Assert.Equal("1", ManageScore.manageScore.gameOverHighScore.text);
+
+        game.Retry();
+        Frames(1);
+        Program.Tocca("OnCollisionEnter", Pallina, GameObject.Find("Ostacolo"));
+
+        Assert.Equal("0", ManageScore.manageScore.scoreGameover.text);
+        Assert.Equal("1", ManageScore.manageScore.gameOverHighScore.text);
     }
 
     [Fact]
