@@ -154,12 +154,12 @@ public class Scena
         game.shop = Pannello("Shop", canvas, false);
         game.shopText = Testo("ShopText", game.shop.transform);
         shop.aggiornaMonete = Testo("MoneteShop", game.shop.transform);
-        shop.bottoneBuy = new GameObject[11];
-        shop.bottoneEquip = new GameObject[12];
-        shop.checkEquip = new GameObject[12];
-        for (int i = 0; i < 12; i++)
+        shop.bottoneBuy = new GameObject[12];
+        shop.bottoneEquip = new GameObject[13];
+        shop.checkEquip = new GameObject[13];
+        for (int i = 0; i < 13; i++)
         {
-            if (i < 11)
+            if (i < 12)
             {
                 shop.bottoneBuy[i] = Bottone("Compra" + i, game.shop.transform);
             }

@@ -46,8 +46,8 @@ public class CheckOrarioBox : MonoBehaviour {
 
         // Handles the case where giorno was bumped to tomorrow because the open hour wrapped past
         // midnight.
-        if (Salvataggio.control.giorno == System.DateTime.Now.Day + 1) {
-            textTempoMancante.gameObject.transform.GetChild(0).gameObject.GetComponent<Text>().text = "" + (24 - System.DateTime.Now.Hour) + "H";
+        if (Salvataggio.control.giorno == System.DateTime.Now.AddDays(1).Day) {
+            textTempoMancante.gameObject.transform.GetChild(0).gameObject.GetComponent<Text>().text = "" + (24 - System.DateTime.Now.Hour + Salvataggio.control.orarioBox) + "H";
         }
     }
 
@@ -75,7 +75,7 @@ public class CheckOrarioBox : MonoBehaviour {
             // This runs before the spawned chest's Start, which is when the hour wraps, so giorno
             // advances only for an opening that crosses midnight.
             if (Salvataggio.control.orarioBox >= 24) {
-                Salvataggio.control.giorno += 1;
+                Salvataggio.control.giorno = System.DateTime.Now.AddDays(1).Day;
             }
         }else {
             ShowRewardedAd();

@@ -70,7 +70,7 @@ public class DoublePallina : MonoBehaviour
             pallina.tag = "PallinaClone";
             // The pivot is rotated after parenting, so the clone is carried around with it. The
             // 180 is in degrees.
-            pivot.transform.rotation = Quaternion.Euler(0f, 0f, pivotOriginale.transform.rotation.z + 180f);
+            pivot.transform.rotation = Quaternion.Euler(0f, 0f, pivotOriginale.transform.rotation.eulerAngles.z + 180f);
 
             // Demote any other selected skin so the branches below do not spawn a second clone.
             if (Salvataggio.control.pallinaSeconda == 2)
@@ -115,7 +115,7 @@ public class DoublePallina : MonoBehaviour
             pallina = Instantiate(palline[1], new Vector3(0, 0.45f, GameObject.FindGameObjectWithTag("Pallina").transform.position.z), Quaternion.identity) as GameObject;
             pallina.transform.parent = pivot.transform;
             pallina.tag = "PallinaClone";
-            pivot.transform.rotation = Quaternion.Euler(0f, 0f, pivotOriginale.transform.rotation.z + 180f);
+            pivot.transform.rotation = Quaternion.Euler(0f, 0f, pivotOriginale.transform.rotation.eulerAngles.z + 180f);
 
             if (Salvataggio.control.pallinaPrima == 2)
             {
@@ -156,7 +156,7 @@ public class DoublePallina : MonoBehaviour
             pallina = Instantiate(palline[2], new Vector3(0, 0.45f, GameObject.FindGameObjectWithTag("Pallina").transform.position.z), Quaternion.identity) as GameObject;
             pallina.transform.parent = pivot.transform;
             pallina.tag = "PallinaClone";
-            pivot.transform.rotation = Quaternion.Euler(0f, 0f, pivotOriginale.transform.rotation.z + 180f);
+            pivot.transform.rotation = Quaternion.Euler(0f, 0f, pivotOriginale.transform.rotation.eulerAngles.z + 180f);
 
             if (Salvataggio.control.pallinaPrima == 2)
             {
@@ -197,7 +197,7 @@ public class DoublePallina : MonoBehaviour
             pallina = Instantiate(palline[3], new Vector3(0, 0.45f, GameObject.FindGameObjectWithTag("Pallina").transform.position.z), Quaternion.identity) as GameObject;
             pallina.transform.parent = pivot.transform;
             pallina.tag = "PallinaClone";
-            pivot.transform.rotation = Quaternion.Euler(0f, 0f, pivotOriginale.transform.rotation.z + 180f);
+            pivot.transform.rotation = Quaternion.Euler(0f, 0f, pivotOriginale.transform.rotation.eulerAngles.z + 180f);
 
             if (Salvataggio.control.pallinaPrima == 2)
             {
@@ -227,6 +227,10 @@ public class DoublePallina : MonoBehaviour
             {
                 Salvataggio.control.pallinaOttava = 1;
             }
+            if (Salvataggio.control.pallinaNona == 2)
+            {
+                Salvataggio.control.pallinaNona = 1;
+            }
         }
         // Fifth skin, palline[4]. It spawns only if no earlier branch has cleared this flag.
         if (Salvataggio.control.pallinaQuinta == 2)
@@ -234,7 +238,7 @@ public class DoublePallina : MonoBehaviour
             pallina = Instantiate(palline[4], new Vector3(0, 0.45f, GameObject.FindGameObjectWithTag("Pallina").transform.position.z), Quaternion.identity) as GameObject;
             pallina.transform.parent = pivot.transform;
             pallina.tag = "PallinaClone";
-            pivot.transform.rotation = Quaternion.Euler(0f, 0f, pivotOriginale.transform.rotation.z + 180f);
+            pivot.transform.rotation = Quaternion.Euler(0f, 0f, pivotOriginale.transform.rotation.eulerAngles.z + 180f);
 
             if (Salvataggio.control.pallinaPrima == 2)
             {
@@ -275,7 +279,7 @@ public class DoublePallina : MonoBehaviour
             pallina = Instantiate(palline[5], new Vector3(0, 0.45f, GameObject.FindGameObjectWithTag("Pallina").transform.position.z), Quaternion.identity) as GameObject;
             pallina.transform.parent = pivot.transform;
             pallina.tag = "PallinaClone";
-            pivot.transform.rotation = Quaternion.Euler(0f, 0f, pivotOriginale.transform.rotation.z + 180f);
+            pivot.transform.rotation = Quaternion.Euler(0f, 0f, pivotOriginale.transform.rotation.eulerAngles.z + 180f);
 
             if (Salvataggio.control.pallinaPrima == 2)
             {
@@ -316,7 +320,7 @@ public class DoublePallina : MonoBehaviour
             pallina = Instantiate(palline[6], new Vector3(0, 0.45f, GameObject.FindGameObjectWithTag("Pallina").transform.position.z), Quaternion.identity) as GameObject;
             pallina.transform.parent = pivot.transform;
             pallina.tag = "PallinaClone";
-            pivot.transform.rotation = Quaternion.Euler(0f, 0f, pivotOriginale.transform.rotation.z + 180f);
+            pivot.transform.rotation = Quaternion.Euler(0f, 0f, pivotOriginale.transform.rotation.eulerAngles.z + 180f);
 
             if (Salvataggio.control.pallinaPrima == 2)
             {
@@ -357,7 +361,7 @@ public class DoublePallina : MonoBehaviour
             pallina = Instantiate(palline[7], new Vector3(0, 0.45f, GameObject.FindGameObjectWithTag("Pallina").transform.position.z), Quaternion.identity) as GameObject;
             pallina.transform.parent = pivot.transform;
             pallina.tag = "PallinaClone";
-            pivot.transform.rotation = Quaternion.Euler(0f, 0f, pivotOriginale.transform.rotation.z + 180f);
+            pivot.transform.rotation = Quaternion.Euler(0f, 0f, pivotOriginale.transform.rotation.eulerAngles.z + 180f);
 
             if (Salvataggio.control.pallinaPrima == 2)
             {
@@ -399,7 +403,7 @@ public class DoublePallina : MonoBehaviour
             pallina = Instantiate(palline[8], new Vector3(0, 0.45f, GameObject.FindGameObjectWithTag("Pallina").transform.position.z), Quaternion.identity) as GameObject;
             pallina.transform.parent = pivot.transform;
             pallina.tag = "PallinaClone";
-            pivot.transform.rotation = Quaternion.Euler(0f, 0f, pivotOriginale.transform.rotation.z + 180f);
+            pivot.transform.rotation = Quaternion.Euler(0f, 0f, pivotOriginale.transform.rotation.eulerAngles.z + 180f);
 
             if (Salvataggio.control.pallinaPrima == 2)
             {

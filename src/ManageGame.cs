@@ -910,6 +910,10 @@ public class ManageGame : Photon.MonoBehaviour
             {
                 Salvataggio.control.pallinaOttava = 1;
             }
+            if (Salvataggio.control.pallinaNona == 2)
+            {
+                Salvataggio.control.pallinaNona = 1;
+            }
         }
         if (Salvataggio.control.pallinaQuinta == 2)
         {

@@ -18,7 +18,7 @@ public class ManageShop : MonoBehaviour {
 
     /// <summary>
     /// Both arrays are indexed by slot, not by item number. In Compra, ball i uses bottoneBuy[i -
-    /// 2] and bottoneEquip[i - 1]; the background slots follow after the balls.
+    /// 2] and bottoneEquip[i - 1] up to ball 9; the background slots follow, then ball 10's.
     /// </summary>
     public GameObject[] bottoneBuy, bottoneEquip;
     
@@ -268,10 +268,9 @@ public class ManageShop : MonoBehaviour {
                 Salvataggio.control.pallinaDecima = 1;
                 Salvataggio.control.monete -= 1250;
                 Salvataggio.control.Save();
-                // Ball 10 uses buy slot 8 and equip slot 9, following the same minus-2 and minus-1
-                // offsets.
-                bottoneBuy[8].SetActive(false);
-                bottoneEquip[9].SetActive(true);
+                // Ball 10 uses buy slot 11 and equip slot 12, after the backgrounds' slots.
+                bottoneBuy[11].SetActive(false);
+                bottoneEquip[12].SetActive(true);
 
                 ManageGame.manageGame.compraSound.Play();
             }
@@ -1010,8 +1009,7 @@ public class ManageShop : MonoBehaviour {
             else { checkEquip[8].SetActive(false); }
         }
 
-        // Backgrounds start at equip and check slot 9 and buy slot 8 in this method, so the
-        // background slots here follow this method's own offsets.
+        // Backgrounds use equip and check slots 9 to 11 and buy slots 8 to 10.
         if (Salvataggio.control.sfondoPrimo >= 1)
         {
             bottoneEquip[9].SetActive(true);
@@ -1044,6 +1042,18 @@ public class ManageShop : MonoBehaviour {
                 checkEquip[11].SetActive(true);
             }
             else { checkEquip[11].SetActive(false);}
+        }
+
+        if (Salvataggio.control.pallinaDecima >= 1)
+        {
+            bottoneEquip[12].SetActive(true);
+            bottoneBuy[11].SetActive(false);
+
+            if (Salvataggio.control.pallinaDecima == 2)
+            {
+                checkEquip[12].SetActive(true);
+            }
+            else { checkEquip[12].SetActive(false); }
         }
 
         // Saves on every refresh, even when nothing changed, because this also runs from Start.

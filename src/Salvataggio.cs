@@ -169,8 +169,15 @@ public class Salvataggio : MonoBehaviour{
             bf.Binder = new PlayerDataBinder();
             FileStream file = File.Open(Application.persistentDataPath + "/playerData.dat", FileMode.Open);
 
-            PlayerData data = (PlayerData)bf.Deserialize(file);
-            file.Close();
+            PlayerData data;
+            try
+            {
+                data = (PlayerData)bf.Deserialize(file);
+            }
+            finally
+            {
+                file.Close();
+            }
 
             isAccelerometerEnable = data.isAccelerometerEnable;
             countPlay = data.countPlay;

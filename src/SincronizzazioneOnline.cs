@@ -241,39 +241,37 @@ public class SincronizzazioneOnline : Photon.PunBehaviour{
     [PunRPC]
     public void Messaggio1DalClient2()
     {
-        // Messages from P3 and P4 are also written into the player2 label, replacing what it
-        // showed.
-        player2.text = "P3: hi ";
+        player3.text = "P3: hi ";
     }
 
     [PunRPC]
     public void Messaggio2DalClient2()
     {
-        player2.text = "P3: ops ";
+        player3.text = "P3: ops ";
     }
 
     [PunRPC]
     public void Messaggio3DalClient2()
     {
-        player2.text = "P3: wow ";
+        player3.text = "P3: wow ";
     }
     // -------------------------------------------------------------------------------------------------------------------
     [PunRPC]
     public void Messaggio1DalClient3()
     {
-        player2.text = "P4: hi ";
+        player4.text = "P4: hi ";
     }
 
     [PunRPC]
     public void Messaggio2DalClient3()
     {
-        player2.text = "P4: ops ";
+        player4.text = "P4: ops ";
     }
 
     [PunRPC]
     public void Messaggio3DalClient3()
     {
-        player2.text = "P4: wow ";
+        player4.text = "P4: wow ";
     }
 
     //--------------------------------------------------------------------------------------------------------------------

@@ -18,17 +18,16 @@ public class VideoAds : MonoBehaviour {
     {
         Salvataggio.control.Load();
         wait.text = string.Empty;
-        // "hh" is the 12-hour clock, so the value is 1 to 12 and 13:00 also gives 1. It is only
-        // refreshed here and after a reward.
-        ora = DateTime.Now.ToString("hh");
+        // "HH" is the 24-hour clock, so the value is 0 to 23. ProntoAds reads it again.
+        ora = DateTime.Now.ToString("HH");
         partite = Salvataggio.control.countPlay;
         adsVideo.SetActive(false);
     }
 
     public void ProntoAds()
     {
-        // A reward at 3:40 stores 3. The button then reappears once ora reads another hour, but
-        // 15:xx reads 3 again.
+        // A reward at 3:40 stores 3. The button then reappears once the clock reads another hour.
+        ora = DateTime.Now.ToString("HH");
         if(Salvataggio.control.oraAds != int.Parse(ora))
         {
             adsVideo.SetActive(true);
@@ -57,7 +56,7 @@ public class VideoAds : MonoBehaviour {
         if(Salvataggio.control.bloccaAds == 1)
         {
             Salvataggio.control.monete = Salvataggio.control.monete + 20;
-            ora = DateTime.Now.ToString("hh");
+            ora = DateTime.Now.ToString("HH");
             Salvataggio.control.oraAds = int.Parse(ora);
             Debug.Log("Orario pubblicità: " + Salvataggio.control.oraAds);
             Salvataggio.control.Save();
@@ -79,7 +78,7 @@ public class VideoAds : MonoBehaviour {
                 Debug.Log("video ads finito");
                 Debug.Log("The ad was successfully shown.");
                 Salvataggio.control.monete = Salvataggio.control.monete + 20;
-                ora = DateTime.Now.ToString("hh");
+                ora = DateTime.Now.ToString("HH");
                 Salvataggio.control.oraAds = int.Parse(ora);
                 Debug.Log("Orario pubblicità: " + Salvataggio.control.oraAds);
                 Salvataggio.control.Save();

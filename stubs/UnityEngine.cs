@@ -440,6 +440,24 @@ namespace UnityEngine
             return Euler(euler.x, euler.y, euler.z);
         }
 
+        // The angles that Euler turns back into this rotation, each from 0 to 360.
+        public Vector3 eulerAngles
+        {
+            get
+            {
+                double ax = Math.Asin(Math.Clamp(2f * (w * x - y * z), -1f, 1f));
+                double ay = Math.Atan2(2f * (x * z + w * y), 1f - 2f * (x * x + y * y));
+                double az = Math.Atan2(2f * (x * y + w * z), 1f - 2f * (x * x + z * z));
+                return new Vector3(Gradi(ax), Gradi(ay), Gradi(az));
+            }
+        }
+
+        static float Gradi(double radianti)
+        {
+            float gradi = (float)(radianti * 180 / Math.PI);
+            return gradi < 0f ? gradi + 360f : gradi;
+        }
+
         static Quaternion Axis(float ax, float ay, float az, float degrees)
         {
             double half = degrees * Math.PI / 360;

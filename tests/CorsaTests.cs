@@ -170,13 +170,16 @@ public class CorsaTests : Partita
         Gioca();
         GameObject doppia = UnityEngine.Object.Instantiate(game.powerUpeMonete[0], new Vector3(0f, 1f, 10f), Quaternion.identity);
         Frames(1);
+        game.pivot.transform.rotation = Quaternion.Euler(0f, 0f, 90f);
 
         Program.Tocca("OnCollisionEnter", Pallina, doppia);
 
         GameObject clone = Assert.Single(GameObject.FindGameObjectsWithTag("PallinaClone"));
         Assert.Equal("Palla3(Clone)", clone.name);
         Assert.Same(game.pivotCloni.transform, clone.transform.parent);
-        Assert.Equal(Pallina.transform.position.z, clone.transform.position.z, 3);
+        Vector3 centro = game.pivot.transform.position;
+        Vector3 palla = Pallina.transform.position;
+        Posizione(2 * centro.x - palla.x, 2 * centro.y - palla.y, palla.z, clone);
         Assert.True(game.check2ball);
     }
 

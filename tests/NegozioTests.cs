@@ -50,6 +50,15 @@ public class NegozioTests : Partita
         Assert.True(shop.checkEquip[10].activeInHierarchy);
         Assert.False(shop.checkEquip[9].activeInHierarchy);
 
+        control.monete = 1250;
+        shop.Compra(10);
+        Assert.False(shop.bottoneBuy[11].activeInHierarchy);
+        shop.Equipaggia(10);
+        Assert.True(shop.checkEquip[12].activeInHierarchy);
+        Assert.False(shop.checkEquip[1].activeInHierarchy);
+        shop.Equipaggia(2);
+        Assert.False(shop.checkEquip[12].activeInHierarchy);
+
         game.ChiudiShop();
         Assert.False(game.shop.activeInHierarchy);
         Assert.True(game.menu.activeInHierarchy);
@@ -104,7 +113,7 @@ public class NegozioTests : Partita
         Assert.Equal(0, Quanti("Baule"));
         Assert.True(game.shop.activeInHierarchy);
         Assert.True(CheckOrarioBox.check.apriBaule.activeInHierarchy);
-        Assert.Equal((control.orarioBox > ora ? control.orarioBox - ora : 24 - ora) + "H", CheckOrarioBox.check.textTempoMancante.transform.GetChild(0).GetComponent<Text>().text);
+        Assert.Equal("4H", CheckOrarioBox.check.textTempoMancante.transform.GetChild(0).GetComponent<Text>().text);
     }
 
     [Fact]
@@ -123,17 +132,17 @@ public class NegozioTests : Partita
     }
 
     [Fact]
-    public void AnOpeningPastMidnightWrapsTheHourAndCountsToMidnight()
+    public void AnOpeningPastMidnightWrapsTheHourAndCountsPastMidnight()
     {
         Negozio(0);
         control.orarioBox = 26;
-        control.giorno = DateTime.Now.Day + 1;
+        control.giorno = DateTime.Now.AddDays(1).Day;
 
         UnityEngine.Object.Instantiate(CheckOrarioBox.check.baule);
         Frames(1);
 
         Assert.Equal(2, control.orarioBox);
-        Assert.Equal(24 - DateTime.Now.Hour + "H", CheckOrarioBox.check.textTempoMancante.transform.GetChild(0).GetComponent<Text>().text);
+        Assert.Equal(24 - DateTime.Now.Hour + 2 + "H", CheckOrarioBox.check.textTempoMancante.transform.GetChild(0).GetComponent<Text>().text);
     }
 
     [Fact]
@@ -157,6 +166,7 @@ public class NegozioTests : Partita
     {
         game.English();
         VideoAds video = GameObject.Find("VideoAds").GetComponent<VideoAds>();
+        control.oraAds = (DateTime.Now.Hour + 12) % 24;
 
         video.ProntoAds();
         Assert.True(video.adsVideo.activeInHierarchy);
@@ -166,7 +176,7 @@ public class NegozioTests : Partita
         video.ShowRewardedAd();
 
         Assert.Equal(20, Salvato(s => s.monete));
-        Assert.Equal(int.Parse(DateTime.Now.ToString("hh")), Salvato(s => s.oraAds));
+        Assert.Equal(DateTime.Now.Hour, Salvato(s => s.oraAds));
         Assert.Equal("", video.wait.text);
         video.ProntoAds();
         Assert.False(video.adsVideo.activeInHierarchy);

@@ -236,6 +236,10 @@ public class OnlineTests : Partita
         SincronizzazioneOnline.syncOnline.MandaMessage(2);
 
         Assert.Equal("P1: ops ", SincronizzazioneOnline.syncOnline.player1Bot.text);
+        PhotonNetwork.player = new PhotonPlayer(3);
+        SincronizzazioneOnline.syncOnline.MandaMessage(1);
+        Assert.Equal("P3: hi ", SincronizzazioneOnline.syncOnline.player3Bot.text);
+        Assert.Equal("P2: ", SincronizzazioneOnline.syncOnline.player2Bot.text);
     }
 
     [Fact]
