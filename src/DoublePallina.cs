@@ -63,7 +63,7 @@ public class DoublePallina : MonoBehaviour
         {
             // This needs an object tagged "Pallina" in the scene at this moment. Its z puts the
             // clone alongside the player's ball.
-            pallina = Instantiate(palline[0], new Vector3(0, 0.45f, GameObject.FindGameObjectWithTag("Pallina").transform.position.z), Quaternion.identity) as GameObject;
+            pallina = Instantiate(palline[0], new Vector3(0, 0.45f, GameObject.FindGameObjectWithTag("Pallina").transform.position.z), Quaternion.identity);
             pallina.transform.parent = pivot.transform;
             // The retag keeps every "Pallina" lookup pointing at the original ball: here, in the
             // camera follower, and in the pickup and background triggers.
@@ -112,7 +112,7 @@ public class DoublePallina : MonoBehaviour
         // that branch clears this flag.
         if (Salvataggio.control.pallinaSeconda == 2)
         {
-            pallina = Instantiate(palline[1], new Vector3(0, 0.45f, GameObject.FindGameObjectWithTag("Pallina").transform.position.z), Quaternion.identity) as GameObject;
+            pallina = Instantiate(palline[1], new Vector3(0, 0.45f, GameObject.FindGameObjectWithTag("Pallina").transform.position.z), Quaternion.identity);
             pallina.transform.parent = pivot.transform;
             pallina.tag = "PallinaClone";
             pivot.transform.rotation = Quaternion.Euler(0f, 0f, pivotOriginale.transform.rotation.eulerAngles.z + 180f);
@@ -153,7 +153,7 @@ public class DoublePallina : MonoBehaviour
         // Third skin, palline[2]. It spawns only if no earlier branch has cleared this flag.
         if (Salvataggio.control.pallinaTerza == 2)
         {
-            pallina = Instantiate(palline[2], new Vector3(0, 0.45f, GameObject.FindGameObjectWithTag("Pallina").transform.position.z), Quaternion.identity) as GameObject;
+            pallina = Instantiate(palline[2], new Vector3(0, 0.45f, GameObject.FindGameObjectWithTag("Pallina").transform.position.z), Quaternion.identity);
             pallina.transform.parent = pivot.transform;
             pallina.tag = "PallinaClone";
             pivot.transform.rotation = Quaternion.Euler(0f, 0f, pivotOriginale.transform.rotation.eulerAngles.z + 180f);
@@ -194,7 +194,7 @@ public class DoublePallina : MonoBehaviour
         // Fourth skin, palline[3].
         if (Salvataggio.control.pallinaQuarta == 2)
         {
-            pallina = Instantiate(palline[3], new Vector3(0, 0.45f, GameObject.FindGameObjectWithTag("Pallina").transform.position.z), Quaternion.identity) as GameObject;
+            pallina = Instantiate(palline[3], new Vector3(0, 0.45f, GameObject.FindGameObjectWithTag("Pallina").transform.position.z), Quaternion.identity);
             pallina.transform.parent = pivot.transform;
             pallina.tag = "PallinaClone";
             pivot.transform.rotation = Quaternion.Euler(0f, 0f, pivotOriginale.transform.rotation.eulerAngles.z + 180f);
@@ -235,7 +235,7 @@ public class DoublePallina : MonoBehaviour
         // Fifth skin, palline[4]. It spawns only if no earlier branch has cleared this flag.
         if (Salvataggio.control.pallinaQuinta == 2)
         {
-            pallina = Instantiate(palline[4], new Vector3(0, 0.45f, GameObject.FindGameObjectWithTag("Pallina").transform.position.z), Quaternion.identity) as GameObject;
+            pallina = Instantiate(palline[4], new Vector3(0, 0.45f, GameObject.FindGameObjectWithTag("Pallina").transform.position.z), Quaternion.identity);
             pallina.transform.parent = pivot.transform;
             pallina.tag = "PallinaClone";
             pivot.transform.rotation = Quaternion.Euler(0f, 0f, pivotOriginale.transform.rotation.eulerAngles.z + 180f);
@@ -276,7 +276,7 @@ public class DoublePallina : MonoBehaviour
         // Sixth skin, palline[5].
         if (Salvataggio.control.pallinaSesta == 2)
         {
-            pallina = Instantiate(palline[5], new Vector3(0, 0.45f, GameObject.FindGameObjectWithTag("Pallina").transform.position.z), Quaternion.identity) as GameObject;
+            pallina = Instantiate(palline[5], new Vector3(0, 0.45f, GameObject.FindGameObjectWithTag("Pallina").transform.position.z), Quaternion.identity);
             pallina.transform.parent = pivot.transform;
             pallina.tag = "PallinaClone";
             pivot.transform.rotation = Quaternion.Euler(0f, 0f, pivotOriginale.transform.rotation.eulerAngles.z + 180f);
@@ -317,7 +317,7 @@ public class DoublePallina : MonoBehaviour
         // Seventh skin, palline[6].
         if (Salvataggio.control.pallinaSettima == 2)
         {
-            pallina = Instantiate(palline[6], new Vector3(0, 0.45f, GameObject.FindGameObjectWithTag("Pallina").transform.position.z), Quaternion.identity) as GameObject;
+            pallina = Instantiate(palline[6], new Vector3(0, 0.45f, GameObject.FindGameObjectWithTag("Pallina").transform.position.z), Quaternion.identity);
             pallina.transform.parent = pivot.transform;
             pallina.tag = "PallinaClone";
             pivot.transform.rotation = Quaternion.Euler(0f, 0f, pivotOriginale.transform.rotation.eulerAngles.z + 180f);
@@ -358,7 +358,7 @@ public class DoublePallina : MonoBehaviour
         // Eighth skin, palline[7].
         if (Salvataggio.control.pallinaOttava == 2)
         {
-            pallina = Instantiate(palline[7], new Vector3(0, 0.45f, GameObject.FindGameObjectWithTag("Pallina").transform.position.z), Quaternion.identity) as GameObject;
+            pallina = Instantiate(palline[7], new Vector3(0, 0.45f, GameObject.FindGameObjectWithTag("Pallina").transform.position.z), Quaternion.identity);
             pallina.transform.parent = pivot.transform;
             pallina.tag = "PallinaClone";
             pivot.transform.rotation = Quaternion.Euler(0f, 0f, pivotOriginale.transform.rotation.eulerAngles.z + 180f);
@@ -400,7 +400,7 @@ public class DoublePallina : MonoBehaviour
         // stay changed in Salvataggio.control.
         if (Salvataggio.control.pallinaNona == 2)
         {
-            pallina = Instantiate(palline[8], new Vector3(0, 0.45f, GameObject.FindGameObjectWithTag("Pallina").transform.position.z), Quaternion.identity) as GameObject;
+            pallina = Instantiate(palline[8], new Vector3(0, 0.45f, GameObject.FindGameObjectWithTag("Pallina").transform.position.z), Quaternion.identity);
             pallina.transform.parent = pivot.transform;
             pallina.tag = "PallinaClone";
             pivot.transform.rotation = Quaternion.Euler(0f, 0f, pivotOriginale.transform.rotation.eulerAngles.z + 180f);

@@ -25,7 +25,7 @@ public class InstanziaNuovoSfondo : MonoBehaviour
             {
                 // The new background goes 40 units ahead of this trigger on z, at y 1. Example: a
                 // trigger at z 100 places it at z 140.
-                sfondo = Instantiate(sfondi[0], new Vector3(0f, 1f, gameObject.transform.position.z + 40f), Quaternion.identity) as GameObject;
+                sfondo = Instantiate(sfondi[0], new Vector3(0f, 1f, gameObject.transform.position.z + 40f), Quaternion.identity);
                 if (Salvataggio.control.sfondoTerzo == 2)
                 {
                     Salvataggio.control.sfondoTerzo = 1;
@@ -37,7 +37,7 @@ public class InstanziaNuovoSfondo : MonoBehaviour
             }
             if (Salvataggio.control.sfondoSecondo == 2)
             {
-                sfondo = Instantiate(sfondi[1], new Vector3(0f, 1f, gameObject.transform.position.z + 40f), Quaternion.identity) as GameObject;
+                sfondo = Instantiate(sfondi[1], new Vector3(0f, 1f, gameObject.transform.position.z + 40f), Quaternion.identity);
                 if (Salvataggio.control.sfondoTerzo == 2)
                 {
                     Salvataggio.control.sfondoTerzo = 1;
@@ -49,7 +49,7 @@ public class InstanziaNuovoSfondo : MonoBehaviour
             }
             if (Salvataggio.control.sfondoTerzo == 2)
             {
-                sfondo = Instantiate(sfondi[2], new Vector3(0f, 1f, gameObject.transform.position.z + 40f), Quaternion.identity) as GameObject;
+                sfondo = Instantiate(sfondi[2], new Vector3(0f, 1f, gameObject.transform.position.z + 40f), Quaternion.identity);
                 if (Salvataggio.control.sfondoSecondo == 2)
                 {
                     Salvataggio.control.sfondoSecondo = 1;

@@ -460,7 +460,7 @@ public class ManageBallOnline : Photon.PunBehaviour {
                 Debug.Log("ENTER LIVELLO");
 
                 if(rand <= 7){
-                    GameObject livelloOggetto = (GameObject)Instantiate(Connection.connection.livelli[rand], new Vector3(0,1,disLiv+23), Quaternion.identity);
+                    GameObject livelloOggetto = Instantiate(Connection.connection.livelli[rand], new Vector3(0,1,disLiv+23), Quaternion.identity);
                     livelloOggetto.transform.rotation = Quaternion.Euler(new Vector3(0,0,UnityEngine.Random.Range(-90,90)));
                 }
                 if(rand == 8){
