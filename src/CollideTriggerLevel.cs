@@ -53,7 +53,7 @@ public class CollideTriggerLevel : MonoBehaviour {
 
 
             if(livelloRandom == 8){
-                GameObject livello = Instantiate(ManageGame.manageGame.livelli[livelloRandom], new Vector3(0, 0.45f, zPlaceLivelli + 14), Quaternion.identity);
+                Instantiate(ManageGame.manageGame.livelli[livelloRandom], new Vector3(0, 0.45f, zPlaceLivelli + 14), Quaternion.identity);
             }
          
                       

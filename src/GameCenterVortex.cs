@@ -104,7 +104,7 @@ public class GameCenterVortex : MonoBehaviour {
 
 	void  OnScoreSubmitted (GK_LeaderboardResult result) {
 		if(result.IsSucceeded) {
-			GK_Score playerScore = result.Leaderboard.GetCurrentPlayerScore(GK_TimeSpan.ALL_TIME, GK_CollectionType.FRIENDS);
+			result.Leaderboard.GetCurrentPlayerScore(GK_TimeSpan.ALL_TIME, GK_CollectionType.FRIENDS);
 		}
 	}
 	void  OnLeadrboardInfoLoaded (GK_LeaderboardResult result) {

@@ -297,7 +297,7 @@ public class ManageGame : Photon.MonoBehaviour
         }
         if(variabile == 8)
         {
-            GameObject livello = Instantiate(livelli[variabile], new Vector3(0f, 0.45f, 25f), Quaternion.identity);
+            Instantiate(livelli[variabile], new Vector3(0f, 0.45f, 25f), Quaternion.identity);
         }
         InstanziaPallinaComprata();
         // The pivots are reset after the ball is parented, so every run starts with both at zero
@@ -495,7 +495,7 @@ public class ManageGame : Photon.MonoBehaviour
         InstanziaPallinaComprata();
         // Continue picks only from the first four level prefabs and places them without the random
         // roll that Play applies.
-        GameObject livello = Instantiate(livelli[UnityEngine.Random.Range(0, 4)], new Vector3(0f, 1f, 25f), Quaternion.identity);
+        Instantiate(livelli[UnityEngine.Random.Range(0, 4)], new Vector3(0f, 1f, 25f), Quaternion.identity);
         scripts.GetComponent<ManageGameplay>().enabled = true;
         // The score resumes from the value stored at game over instead of starting from zero.
         ManageScore.manageScore.score = ManageScore.manageScore.scoreAtGameover;
