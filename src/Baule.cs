@@ -19,9 +19,9 @@ public class Baule : MonoBehaviour {
 
     public GameObject palla;
 
-    private int i;
+    private int timerPallaAvviato;
 
-    private int ii;
+    private int timerMoneteAvviato;
 
 	void Start () {
             // Random.Range with ints excludes the maximum, so the results are 0..8 and 10..20. The
@@ -131,14 +131,14 @@ public class Baule : MonoBehaviour {
 
     void Update () {
                  
-        // i and ii latch once the timer has started, so it keeps running after instanzia or
-        // instanziaMonete is cleared at spawn time.
+        // timerPallaAvviato and timerMoneteAvviato latch once the timer has started, so it keeps
+        // running after instanzia or instanziaMonete is cleared at spawn time.
         if(instanzia){
-            i = 1;
+            timerPallaAvviato = 1;
             timer += Time.deltaTime;
         }
 
-        if (i == 1 && !instanzia) {
+        if (timerPallaAvviato == 1 && !instanzia) {
                 timer += Time.deltaTime;
         }
         
@@ -167,11 +167,11 @@ public class Baule : MonoBehaviour {
 
 
         if(instanziaMonete){
-            ii = 1;
+            timerMoneteAvviato = 1;
             timer += Time.deltaTime;
         }
 
-        if (ii == 1 && !instanziaMonete)
+        if (timerMoneteAvviato == 1 && !instanziaMonete)
         {
             timer += Time.deltaTime;
         }

@@ -136,14 +136,14 @@ public class GameCenterVortex : MonoBehaviour {
     /// These identifiers must match the leaderboard IDs set up for the app in Game Center. Trophies
     /// are reported as a leaderboard score.
     /// </summary>
-    string UpsideDownLeaderboard = "VortexBallUnlimitedLeaderboard";
+    string VortexLeaderboard = "VortexBallUnlimitedLeaderboard";
     string VortexOnlineTrophies = "vortex_ball_unlimited_online";
     string VortexOnlineLeaderboard = "vortex_ball_online_high_score";
 
 
     public void ShowLeaderBoards()
     {
-        GameCenterManager.ShowLeaderboard(UpsideDownLeaderboard);
+        GameCenterManager.ShowLeaderboard(VortexLeaderboard);
     }
 
     public void ShowLeaderBoardsTrofei()
@@ -156,7 +156,7 @@ public class GameCenterVortex : MonoBehaviour {
 
         // Sends whatever Salvataggio.control holds at call time, so the saved values must be
         // current first.
-        GameCenterManager.ReportScore(Salvataggio.control.highScore, UpsideDownLeaderboard, 0);
+        GameCenterManager.ReportScore(Salvataggio.control.highScore, VortexLeaderboard, 0);
         GameCenterManager.ReportScore(Salvataggio.control.trophies, VortexOnlineTrophies, 0);
         GameCenterManager.ReportScore(Salvataggio.control.highScoreOnline, VortexOnlineLeaderboard, 0);
     }

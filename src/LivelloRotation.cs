@@ -1,7 +1,7 @@
 using UnityEngine;
 
 public class LivelloRotation : MonoBehaviour {
-    int i;
+    int lato;
     public bool chooseModeRotation;
     public int chooseLato;
     public float countdown;
@@ -10,7 +10,7 @@ public class LivelloRotation : MonoBehaviour {
 		// Fixed mode picks one direction at random (0 or 1) and keeps it for the object's whole
 		// life.
 		if(!chooseModeRotation){
-            i = Random.Range(0,2);
+            lato = Random.Range(0,2);
         }
         // Alternating mode starts on a random side and reverses direction every 2 seconds.
         if(chooseModeRotation){
@@ -23,10 +23,10 @@ public class LivelloRotation : MonoBehaviour {
 	void Update () {
 		
         if(!chooseModeRotation){
-            if(i == 0){
+            if(lato == 0){
                 this.transform.Rotate(0f,0f,1f);
             }
-            if(i == 1){
+            if(lato == 1){
                 this.transform.Rotate(0f,0f,-1f);
             }
         }

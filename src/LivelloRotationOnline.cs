@@ -5,7 +5,7 @@ using UnityEngine;
 /// the same way.
 /// </summary>
 public class LivelloRotationOnline : MonoBehaviour {
-    int i;
+    int lato;
     public int chooseLato;
     
     public bool chooseModeRotation;

@@ -285,19 +285,19 @@ public class ManageGame : Photon.MonoBehaviour
             Destroy(part);
         }
         ManageScore.manageScore.oro.gameObject.SetActive(false);
-        // Random.Range with ints excludes the upper bound, so variabile is 0 to 8 and livelli
+        // Random.Range with ints excludes the upper bound, so livelloRandom is 0 to 8 and livelli
         // needs at least nine entries.
-        int variabile = UnityEngine.Random.Range(0, 9);
-        if (variabile <= 7)
+        int livelloRandom = UnityEngine.Random.Range(0, 9);
+        if (livelloRandom <= 7)
         {
             // Levels 0 to 7 sit at y 1 and get a random roll of -90 to 89 degrees; level 8 sits at
             // y 0.45 with no roll.
-            GameObject livello = Instantiate(livelli[variabile], new Vector3(0f, 1f, 25f), Quaternion.identity);
+            GameObject livello = Instantiate(livelli[livelloRandom], new Vector3(0f, 1f, 25f), Quaternion.identity);
             livello.transform.rotation = Quaternion.Euler(new Vector3(0, 0, UnityEngine.Random.Range(-90, 90)));
         }
-        if(variabile == 8)
+        if(livelloRandom == 8)
         {
-            Instantiate(livelli[variabile], new Vector3(0f, 0.45f, 25f), Quaternion.identity);
+            Instantiate(livelli[livelloRandom], new Vector3(0f, 0.45f, 25f), Quaternion.identity);
         }
         InstanziaPallinaComprata();
         // The pivots are reset after the ball is parented, so every run starts with both at zero
