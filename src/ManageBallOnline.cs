@@ -309,7 +309,7 @@ public class ManageBallOnline : Photon.PunBehaviour {
     void OnCollisionEnter(Collision coll){
         // Only the owning client handles its own death, so ranking and trophies are applied once
         // per player.
-        if(coll.gameObject.tag == "Ostacoli" && base.gameObject.GetComponent<PhotonView>().isMine){
+        if(coll.gameObject.tag == "Ostacoli" && gameObject.GetComponent<PhotonView>().isMine){
                 
                 Debug.Log("DIE");
                 
@@ -474,7 +474,7 @@ public class ManageBallOnline : Photon.PunBehaviour {
         
             
             }
-        }else if(coll.gameObject.tag == "NuovoLivello" && base.gameObject.GetComponent<PhotonView>().isMine){
+        }else if(coll.gameObject.tag == "NuovoLivello" && gameObject.GetComponent<PhotonView>().isMine){
                 Destroy(coll.gameObject);
                 Salvataggio.control.Save();
                 
