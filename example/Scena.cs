@@ -29,7 +29,7 @@ public class Scena
         GameObject[] livelli = new GameObject[9];
         GameObject[] livelliOnline = new GameObject[9];
         GameObject[] pallineBaule = new GameObject[9];
-        for (int i = 0; i < 9; i++)
+        for (int i = 0; i < palline.Length; i++)
         {
             palline[i] = Pallina(i + 1);
             livelli[i] = Livello(i + 1);
@@ -38,7 +38,7 @@ public class Scena
         }
         GameObject[] sfondi = new GameObject[3];
         GameObject[] portali = new GameObject[3];
-        for (int i = 0; i < 3; i++)
+        for (int i = 0; i < sfondi.Length; i++)
         {
             sfondi[i] = Host.Prefab("Sfondo" + (i + 1));
             sfondi[i].tag = "Sfondo";
@@ -157,9 +157,9 @@ public class Scena
         shop.bottoneBuy = new GameObject[12];
         shop.bottoneEquip = new GameObject[13];
         shop.checkEquip = new GameObject[13];
-        for (int i = 0; i < 13; i++)
+        for (int i = 0; i < shop.bottoneEquip.Length; i++)
         {
-            if (i < 12)
+            if (i < shop.bottoneBuy.Length)
             {
                 shop.bottoneBuy[i] = Bottone("Compra" + i, game.shop.transform);
             }
